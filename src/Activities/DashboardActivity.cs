@@ -1,0 +1,82 @@
+using Android.App;
+using Android.Content;
+using Android.Net;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+using Android.Support.V4.App;
+using System.Collections.Generic;
+using Android.Support.V7.App;
+using Android.Gms.Ads;
+
+namespace eDic
+{
+    [Activity(Label = "Sinhala Hindi Dictionary")]
+    public class DashboardActivity : Activity
+    {
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+
+            SetContentView(Resource.Layout.activity_dashboard);
+            
+            ConnectivityManager cm = (ConnectivityManager)GetSystemService(Context.ConnectivityService);
+            NetworkInfo activeNetwork = cm.ActiveNetworkInfo;
+            bool isConnected = activeNetwork != null && activeNetwork.IsConnected;
+            if (isConnected)
+            {
+                Button buttonMain = FindViewById<Button>(Resource.Id.button1);
+                buttonMain.Click += (e, s) => {
+                    StartActivity(new Intent(Android.App.Application.Context, typeof(MainActivity)));
+                };
+
+                Button button1 = FindViewById<Button>(Resource.Id.button2);
+                button1.Click += (e, s) => {
+
+                    StartActivity(new Intent(Android.App.Application.Context, typeof(VegitbleActivity)));
+                };
+                Button button2 = FindViewById<Button>(Resource.Id.button3);
+                button2.Click += (e, s) => {
+                    StartActivity(new Intent(Android.App.Application.Context, typeof(FruitsActivity)));
+                };
+                Button button3 = FindViewById<Button>(Resource.Id.button5);
+                button3.Click += (e, s) => {
+                    StartActivity(new Intent(Android.App.Application.Context, typeof(ColoursActivity)));
+                };
+                Button button4 = FindViewById<Button>(Resource.Id.button4);
+                button4.Click += (e, s) => {
+                    StartActivity(new Intent(Android.App.Application.Context, typeof(AnimalsActivity)));
+                };
+                Button button5 = FindViewById<Button>(Resource.Id.button6);
+                button5.Click += (e, s) => {
+                    StartActivity(new Intent(Android.App.Application.Context, typeof(DayActivity)));
+                };
+                Button button6 = FindViewById<Button>(Resource.Id.button7);
+                button6.Click += (e, s) => {
+                    StartActivity(new Intent(Android.App.Application.Context, typeof(MonthActivity)));
+                };
+
+
+
+
+                ShowAdsBanner();
+            }
+            else
+            {
+                Toast.MakeText(this.ApplicationContext, "No Internet Connection Available", ToastLength.Long).Show();
+
+                StartActivity(new Intent(Android.App.Application.Context, typeof(Connection)));
+            }
+
+
+        }
+        AdView mAdView;
+        private void ShowAdsBanner()
+        {
+            mAdView = FindViewById<AdView>(Resource.Id.ad_view);
+            AdRequest adRequest = new AdRequest.Builder().Build();
+            mAdView.LoadAd(adRequest);
+        }
+    }
+}
