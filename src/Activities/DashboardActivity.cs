@@ -12,7 +12,7 @@ using Android.Gms.Ads;
 
 namespace eDic
 {
-    [Activity(Label = "Sinhala Hindi Dictionary")]
+    [Activity(Label = "Sinhala Hindi Dictionary", MainLauncher = true)]
     public class DashboardActivity : Activity
     {
         protected override void OnCreate(Bundle savedInstanceState)

@@ -20,7 +20,7 @@ namespace eDic
         private ListviewAdapter adapter;
         List<Account> list_users = new List<Account>();
         Account selectedAccount;
-        const string FirebaseURL = "https://dictionary-db.example/";
+        static readonly string FirebaseURL = Environment.GetEnvironmentVariable("FIREBASE_URL") ?? "https://dictionary-db.example/";
 
         protected async override void OnCreate(Bundle bundle)
         {

@@ -22,6 +22,7 @@ namespace eDic
             base.OnCreate(savedInstanceState);
 
             SetContentView(Resource.Layout.activity_day);
+            ShowAdsBanner();
         }
         AdView mAdView;
         private void ShowAdsBanner()

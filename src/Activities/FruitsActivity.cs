@@ -23,6 +23,7 @@ namespace eDic
             base.OnCreate(savedInstanceState);
 
             SetContentView(Resource.Layout.activity_fruits);
+            ShowAdsBanner();
             
         }
         

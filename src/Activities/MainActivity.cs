@@ -65,7 +65,7 @@ namespace eDic
         string mywords = "";
         static List<string> allwords = new List<string>();
         List<Account> list_users = new List<Account>();
-        const string FirebaseURL = "https://dictionary-db.example/";
+        static readonly string FirebaseURL = Environment.GetEnvironmentVariable("FIREBASE_URL") ?? "https://dictionary-db.example/";
 
 
 

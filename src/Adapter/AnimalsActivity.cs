@@ -22,6 +22,7 @@ namespace eDic
             base.OnCreate(savedInstanceState);
 
             SetContentView(Resource.Layout.activity_animals);
+            ShowAdsBanner();
            
         }
 
