@@ -20,7 +20,7 @@ namespace eDic
         private ListviewAdapter adapter;
         List<Account> list_users = new List<Account>();
         Account selectedAccount;
-        static readonly string FirebaseURL = Environment.GetEnvironmentVariable("FIREBASE_URL") ?? "https://dictionary-db.example/";
+        static readonly string FirebaseURL = System.Environment.GetEnvironmentVariable("FIREBASE_URL") ?? "https://dictionary-db.example/";
 
         protected async override void OnCreate(Bundle bundle)
         {
@@ -45,7 +45,9 @@ namespace eDic
         private async void LoadData()
         {
             var firebase = new FirebaseClient(FirebaseURL);
-            var items = await firebase.Child("users").OnceAsync<Account>();
+            IReadOnlyCollection<FirebaseObject<Account>> items;
+            try { items = await firebase.Child("users").OnceAsync<Account>(); }
+            catch (Exception e) { Toast.MakeText(this, e.Message, ToastLength.Long).Show(); return; }
             
            
             var count = items.Count;
@@ -99,14 +101,19 @@ namespace eDic
         private async void DeleteUser(string uid)
         {
             var firebase = new FirebaseClient(FirebaseURL);
-            await firebase.Child("users").Child(uid).DeleteAsync();
+            try { await firebase.Child("users").Child(uid).DeleteAsync(); }
+            catch (Exception e) { Toast.MakeText(this, e.Message, ToastLength.Long).Show(); return; }
             LoadData();
         }
         private async void UpdateUser(string uid, string name, string email)
         {
             var firebase = new FirebaseClient(FirebaseURL);
-            await firebase.Child("users").Child(uid).Child("Word").PutAsync(name);
-            await firebase.Child("users").Child(uid).Child("character").PutAsync(email);
+            try
+            {
+                await firebase.Child("users").Child(uid).Child("Word").PutAsync(name);
+                await firebase.Child("users").Child(uid).Child("character").PutAsync(email);
+            }
+            catch (Exception e) { Toast.MakeText(this, e.Message, ToastLength.Long).Show(); return; }
             LoadData();
         }
         private async void CreateUser()
@@ -118,7 +125,8 @@ namespace eDic
             temp_account.Word = input_name.Text;
             temp_account.character = input_email.Text;
             var firebase = new FirebaseClient(FirebaseURL);
-            var item = await firebase.Child("users").PostAsync(temp_account);
+            try { var item = await firebase.Child("users").PostAsync(temp_account); }
+            catch (Exception e) { Toast.MakeText(this, e.Message, ToastLength.Long).Show(); return; }
             LoadData();
 
            

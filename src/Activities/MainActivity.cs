@@ -37,7 +37,9 @@ namespace eDic
             SetContentView(Resource.Layout.Main);
 
             var firebase = new FirebaseClient(FirebaseURL);
-            var items = await firebase.Child("users").OnceAsync<Account>();
+            var items = new List<FirebaseObject<Account>>();
+            try { items.AddRange(await firebase.Child("users").OnceAsync<Account>()); }
+            catch (Exception e) { Toast.MakeText(this, e.Message, ToastLength.Long).Show(); }
 
             list_users.Clear();
             allwords.Clear();
@@ -57,7 +59,7 @@ namespace eDic
 
             // Create a new ArrayAdapter and 
             // add it to the AutoCompleteTextView:
-            ArrayAdapter<string> adapter = new ArrayAdapter<string>(this, Resource.Layout.Main, Resource.Id.autoCompleteTextView1, allwords);
+            ArrayAdapter<string> adapter = new ArrayAdapter<string>(this, Android.Resource.Layout.SimpleDropDownItem1Line, allwords);
             textView.Adapter = adapter;
 
             ShowAdsBanner();
@@ -65,7 +67,7 @@ namespace eDic
         string mywords = "";
         static List<string> allwords = new List<string>();
         List<Account> list_users = new List<Account>();
-        static readonly string FirebaseURL = Environment.GetEnvironmentVariable("FIREBASE_URL") ?? "https://dictionary-db.example/";
+        static readonly string FirebaseURL = System.Environment.GetEnvironmentVariable("FIREBASE_URL") ?? "https://dictionary-db.example/";
 
 
 

@@ -1,4 +1,4 @@
-// Resource ids in aapt's numbering, as the Xamarin build writes them; written by hand, since aapt has no android.jar here.
+// Resource ids in aapt's numbering, written by hand.
 namespace eDic
 {
 	public partial class Resource

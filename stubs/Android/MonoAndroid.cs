@@ -38,7 +38,7 @@ namespace Android.App
         public void Finish() => Phone.Stack.Remove(this);
     }
 
-    // The stand-in device: a back stack of activities and one main thread that every call into the app runs on.
+    // The stand-in device: a back stack of activities and one main thread.
     public static class Phone
     {
         public static bool Online = true;
@@ -63,7 +63,7 @@ namespace Android.App
             activity.OnCreateOptionsMenu(activity.Menu);
         }
 
-        // Runs the action on the main thread, then all that it queues, until the app is idle; what escapes the app is rethrown.
+        // Runs the action and all that it queues on the main thread until the app is idle.
         public static void Run(Action action)
         {
             var caller = SynchronizationContext.Current;
@@ -135,7 +135,7 @@ namespace Android.Runtime
 
 namespace Android.Views
 {
-    public enum ViewStates { Visible, Invisible, Gone }
+    public enum ViewStates { Visible }
 
     public class View
     {
@@ -233,7 +233,7 @@ namespace Android.Widget
         public void NotifyDataSetChanged() { }
     }
 
-    public class ArrayAdapter<T>(Context context, int resource, int textViewResourceId, IList<T> objects) : BaseAdapter
+    public class ArrayAdapter<T>(Context context, int resource, IList<T> objects) : BaseAdapter
     {
         public override int Count => objects.Count;
         public override Java.Lang.Object GetItem(int position) => new Java.Lang.Object(objects[position]);
@@ -241,7 +241,7 @@ namespace Android.Widget
         public override View GetView(int position, View convertView, ViewGroup parent) => throw new NotSupportedException();
     }
 
-    public enum ToastLength { Short, Long }
+    public enum ToastLength { Long }
 
     public class Toast(string text)
     {
@@ -256,6 +256,17 @@ namespace Java.Lang
     {
         public static implicit operator Object(int value) => new Object(value);
         public override string ToString() => value.ToString();
+    }
+}
+
+namespace Android
+{
+    public static class Resource
+    {
+        public static class Layout
+        {
+            public const int SimpleDropDownItem1Line = 17367050;
+        }
     }
 }
 

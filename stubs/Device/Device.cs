@@ -32,7 +32,6 @@ public static class Device
         return Do("start " + app.GetTypes().First(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true).Name);
     }
 
-    // tap ID · type ID TEXT · pick ID N · menu ID · back · start ACTIVITY
     public static string Do(string line)
     {
         var words = line.Split(' ', 3);

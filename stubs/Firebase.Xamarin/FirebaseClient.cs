@@ -1,4 +1,4 @@
-// Stand-in for the Firebase.Xamarin client library: the calls eDic makes, over Firebase's REST protocol.
+// Stand-in for the Firebase.Xamarin client library: the calls eDic makes, over REST while the phone is online.
 using System.Text;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -28,6 +28,8 @@ namespace Firebase.Xamarin.Database
 
         async Task<string> Send(HttpMethod method, object body = null)
         {
+            if (!Android.App.Phone.Online) throw new HttpRequestException("No network");
+            await Task.Yield();
             var request = new HttpRequestMessage(method, path + ".json");
             if (body != null) request.Content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, "application/json");
             var response = await http.SendAsync(request);

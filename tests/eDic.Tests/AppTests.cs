@@ -1,10 +1,10 @@
 using System.Net;
 using System.Net.Sockets;
+using Android.App;
 using eDic.Model;
 using Firebase.Xamarin.Database;
 using Xunit;
 
-// The app on the stand-in phone, with the Firebase stand-in on a free port of this machine.
 public class AppTests
 {
     static readonly ChildQuery users;
@@ -26,9 +26,9 @@ public class AppTests
 
     static void Store(params string[] words)
     {
+        Device.Launch(true);
         users.DeleteAsync().Wait();
         foreach (var word in words) users.PostAsync(new Account { Word = word, character = "-" }).Wait();
-        Device.Launch(true);
     }
 
     [Fact]
@@ -64,6 +64,8 @@ public class AppTests
         Assert.Equal("Pani=පැණි, Bulath=බුලත්", Words());
         Run("menu menu_delete");
         Assert.Equal("Pani=පැණි", Words());
+        Phone.Online = false;
+        Assert.EndsWith("toast: No network", Run("menu menu_add", "pick list_account 0", "menu menu_save", "menu menu_delete"));
     }
 
     [Fact]
@@ -79,5 +81,7 @@ public class AppTests
     {
         Store("Pani", "Kela", "Paan");
         Assert.Contains("AutoCompleteTextView: pa\n  > Paan\n  > Pani\nad_view", Run("tap button1", "type autoCompleteTextView1 pa"));
+        Phone.Online = false;
+        Assert.EndsWith("toast: No network", Run("back", "tap button1"));
     }
 }
