@@ -50,9 +50,8 @@ namespace eDic
             catch (Exception e) { Toast.MakeText(this, e.Message, ToastLength.Long).Show(); return; }
             
            
-            var count = items.Count;
 
-            input_email.Text = Convert.ToInt32(count).ToString();
+            input_email.Text = items.Count.ToString();
             list_users.Clear();
             adapter = null;
 
@@ -125,7 +124,7 @@ namespace eDic
             temp_account.Word = input_name.Text;
             temp_account.character = input_email.Text;
             var firebase = new FirebaseClient(FirebaseURL);
-            try { var item = await firebase.Child("users").PostAsync(temp_account); }
+            try { await firebase.Child("users").PostAsync(temp_account); }
             catch (Exception e) { Toast.MakeText(this, e.Message, ToastLength.Long).Show(); return; }
             LoadData();
 
