@@ -31,29 +31,29 @@ namespace eDic
                     StartActivity(new Intent(Android.App.Application.Context, typeof(MainActivity)));
                 };
 
-                Button button1 = FindViewById<Button>(Resource.Id.button2);
-                button1.Click += (e, s) => {
+                Button buttonVegetables = FindViewById<Button>(Resource.Id.button2);
+                buttonVegetables.Click += (e, s) => {
 
                     StartActivity(new Intent(Android.App.Application.Context, typeof(VegitbleActivity)));
                 };
-                Button button2 = FindViewById<Button>(Resource.Id.button3);
-                button2.Click += (e, s) => {
+                Button buttonFruits = FindViewById<Button>(Resource.Id.button3);
+                buttonFruits.Click += (e, s) => {
                     StartActivity(new Intent(Android.App.Application.Context, typeof(FruitsActivity)));
                 };
-                Button button3 = FindViewById<Button>(Resource.Id.button5);
-                button3.Click += (e, s) => {
+                Button buttonColours = FindViewById<Button>(Resource.Id.button5);
+                buttonColours.Click += (e, s) => {
                     StartActivity(new Intent(Android.App.Application.Context, typeof(ColoursActivity)));
                 };
-                Button button4 = FindViewById<Button>(Resource.Id.button4);
-                button4.Click += (e, s) => {
+                Button buttonAnimals = FindViewById<Button>(Resource.Id.button4);
+                buttonAnimals.Click += (e, s) => {
                     StartActivity(new Intent(Android.App.Application.Context, typeof(AnimalsActivity)));
                 };
-                Button button5 = FindViewById<Button>(Resource.Id.button6);
-                button5.Click += (e, s) => {
+                Button buttonDays = FindViewById<Button>(Resource.Id.button6);
+                buttonDays.Click += (e, s) => {
                     StartActivity(new Intent(Android.App.Application.Context, typeof(DayActivity)));
                 };
-                Button button6 = FindViewById<Button>(Resource.Id.button7);
-                button6.Click += (e, s) => {
+                Button buttonMonths = FindViewById<Button>(Resource.Id.button7);
+                buttonMonths.Click += (e, s) => {
                     StartActivity(new Intent(Android.App.Application.Context, typeof(MonthActivity)));
                 };
 
