@@ -27,33 +27,33 @@ namespace eDic
             if (isConnected)
             {
                 Button buttonMain = FindViewById<Button>(Resource.Id.button1);
-                buttonMain.Click += (e, s) => {
+                buttonMain.Click += (s, e) => {
                     StartActivity(new Intent(Android.App.Application.Context, typeof(MainActivity)));
                 };
 
                 Button buttonVegetables = FindViewById<Button>(Resource.Id.button2);
-                buttonVegetables.Click += (e, s) => {
+                buttonVegetables.Click += (s, e) => {
 
                     StartActivity(new Intent(Android.App.Application.Context, typeof(VegitbleActivity)));
                 };
                 Button buttonFruits = FindViewById<Button>(Resource.Id.button3);
-                buttonFruits.Click += (e, s) => {
+                buttonFruits.Click += (s, e) => {
                     StartActivity(new Intent(Android.App.Application.Context, typeof(FruitsActivity)));
                 };
                 Button buttonColours = FindViewById<Button>(Resource.Id.button5);
-                buttonColours.Click += (e, s) => {
+                buttonColours.Click += (s, e) => {
                     StartActivity(new Intent(Android.App.Application.Context, typeof(ColoursActivity)));
                 };
                 Button buttonAnimals = FindViewById<Button>(Resource.Id.button4);
-                buttonAnimals.Click += (e, s) => {
+                buttonAnimals.Click += (s, e) => {
                     StartActivity(new Intent(Android.App.Application.Context, typeof(AnimalsActivity)));
                 };
                 Button buttonDays = FindViewById<Button>(Resource.Id.button6);
-                buttonDays.Click += (e, s) => {
+                buttonDays.Click += (s, e) => {
                     StartActivity(new Intent(Android.App.Application.Context, typeof(DayActivity)));
                 };
                 Button buttonMonths = FindViewById<Button>(Resource.Id.button7);
-                buttonMonths.Click += (e, s) => {
+                buttonMonths.Click += (s, e) => {
                     StartActivity(new Intent(Android.App.Application.Context, typeof(MonthActivity)));
                 };
 
